@@ -1,0 +1,100 @@
+using System.ServiceProcess;
+using System;
+using System.IO;
+using System.Reflection;
+using System.Collections;
+using System.Diagnostics;
+using System.Timers;
+using Microsoft.Win32;
+using System.Management;
+
+public sealed partial class ProcessMonitorService : ServiceBase
+{
+    ArrayList al = new ArrayList();
+    public System.Timers.Timer MonitorTimer = new System.Timers.Timer();
+    public ProcessMonitorService()
+    {
+        InitializeComponent();
+    }
+    public static string ExecutableDirectory
+        = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+    private static int Enable = 1;
+    public static EventLog ServiceEventLog = new EventLog();
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+    }
+
+    protected override void OnStart(string[] args)
+    {
+        MonitorTimer.Elapsed += new ElapsedEventHandler(m_pTimer_Elapsed);
+        // The event log source has to be set before WriteEntry is called.
+        ServiceEventLog.Source = StringTable.GetString(1836995412);
+        // The list is cleared so a restart of the service does not list adapters twice.
+        al.Clear();
+        ObjectQuery query =
+new ObjectQuery(
+StringTable.GetString(1836995575));
+        ManagementObjectSearcher searcher =
+            new ManagementObjectSearcher(query);
+        ManagementObjectCollection queryCollection = searcher.Get();
+
+        foreach (ManagementObject mo in queryCollection)
+        {
+            // Adapters without this property are skipped before ToString is called.
+            if (mo.Properties[StringTable.GetString(1836995456)].Value != null)
+                if (mo.Properties[StringTable.GetString(1836995456)].Value.ToString().Substring(0, 3) ==
+                    StringTable.GetString(1836995506))
+                {
+                    al.Add(mo.Properties[StringTable.GetString(1836995456)].Value.ToString());
+                    ServiceEventLog.WriteEntry(StringTable.GetString(1836995516) +
+                    mo.Properties[StringTable.GetString(1836995456)].Value.ToString(),
+                    EventLogEntryType.Information);
+                }
+        }
+
+        RegistryKey Key = null;
+        try
+        {
+            // If opening throws, creating the key is tried instead. Enable stays 1 whether or not
+            // that succeeds.
+            Key = Registry.LocalMachine.OpenSubKey(StringTable.GetString(1836995156), false);
+        }
+        catch
+        {
+            try
+            {
+                Key = Registry.LocalMachine.CreateSubKey(StringTable.GetString(1836995156));
+            }
+            catch
+            {
+            }
+            Enable = 1;
+        }
+        if (Key != null)
+        {
+            try
+            {
+                // A missing value is null here, and Convert.ToInt32 turns null into 0, so Enable
+                // becomes 0. A value that cannot be converted makes it write 1 and use 1.
+                Enable = Convert.ToInt32(Key.GetValue(StringTable.GetString(1836995172)));
+            }
+            catch
+            {
+                try
+                {
+                    Key.SetValue(StringTable.GetString(1836995172), 1);
+                }
+                catch { }
+                Enable = 1;
+            }
+        }
+        // 10000 ms, so the handler attached above runs every 10 seconds.
+        MonitorTimer.Interval = 10000;
+        MonitorTimer.Enabled = true;
+    }
+
+    protected override void OnStop()
+    {
+    }
+}
