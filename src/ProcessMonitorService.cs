@@ -16,6 +16,10 @@ public sealed partial class ProcessMonitorService : ServiceBase
     {
         InitializeComponent();
     }
+    static void Main()
+    {
+        ServiceBase.Run(new ProcessMonitorService());
+    }
     public static string ExecutableDirectory
         = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
     private static int Enable = 1;
@@ -58,7 +62,7 @@ StringTable.GetString(1836995575));
         {
             // If opening throws, creating the key is tried instead. Enable stays 1 whether or not
             // that succeeds.
-            Key = Registry.LocalMachine.OpenSubKey(StringTable.GetString(1836995156), false);
+            Key = Registry.LocalMachine.OpenSubKey(StringTable.GetString(1836995156), true);
         }
         catch
         {
@@ -92,6 +96,18 @@ StringTable.GetString(1836995575));
         // 10000 ms, so the handler attached above runs every 10 seconds.
         MonitorTimer.Interval = 10000;
         MonitorTimer.Enabled = true;
+    }
+
+    private void m_pTimer_Elapsed(object sender, ElapsedEventArgs e)
+    {
+        foreach (string id in al)
+        {
+            using (Process devcon = Process.Start(Path.Combine(ExecutableDirectory, "devcon.exe"),
+                (Enable == 1 ? "enable" : "disable") + " \"@" + id + "\""))
+            {
+                devcon.WaitForExit();
+            }
+        }
     }
 
     protected override void OnStop()

@@ -65,6 +65,20 @@ internal static partial class StringTable
     }
 
     /// <summary>
+    /// Looks the id up in the map; an id not yet there is stored with its own decimal digits.
+    /// </summary>
+    internal static string GetString(int id)
+    {
+        string value = StringTable.array.Get(id);
+        if (value == null)
+        {
+            value = id.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            StringTable.array.Set(id, value);
+        }
+        return value;
+    }
+
+    /// <summary>
     /// Each member is a separate bit, so flags can be combined with |=.
     /// </summary>
     [Flags]
