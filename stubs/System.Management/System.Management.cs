@@ -10,20 +10,14 @@ namespace System.Management
     {
         public ObjectQuery(string queryString)
         {
-            QueryString = queryString;
         }
-
-        public string QueryString { get; }
     }
 
     public class ManagementObjectSearcher
     {
         public ManagementObjectSearcher(ObjectQuery query)
         {
-            Query = query;
         }
-
-        public ObjectQuery Query { get; }
 
         public ManagementObjectCollection Get()
         {
@@ -48,6 +42,6 @@ namespace System.Management
 
     public class PropertyData
     {
-        public object Value { get; set; }
+        public object Value { get; }
     }
 }
