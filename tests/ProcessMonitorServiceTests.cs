@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.ServiceProcess;
 using Microsoft.Win32;
 using Xunit;
 
