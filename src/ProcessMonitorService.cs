@@ -45,9 +45,11 @@ StringTable.GetString(1836995575));
 
         foreach (ManagementObject mo in queryCollection)
         {
-            // Adapters without this property are skipped before ToString is called.
+            // Adapters without this property, or with a value shorter than three characters, are
+            // skipped before Substring is called.
             if (mo.Properties[StringTable.GetString(1836995456)].Value != null)
-                if (mo.Properties[StringTable.GetString(1836995456)].Value.ToString().Substring(0, 3) ==
+                if (mo.Properties[StringTable.GetString(1836995456)].Value.ToString().Length >= 3 &&
+                    mo.Properties[StringTable.GetString(1836995456)].Value.ToString().Substring(0, 3) ==
                     StringTable.GetString(1836995506))
                 {
                     al.Add(mo.Properties[StringTable.GetString(1836995456)].Value.ToString());
@@ -55,14 +57,18 @@ StringTable.GetString(1836995575));
                     mo.Properties[StringTable.GetString(1836995456)].Value.ToString(),
                     EventLogEntryType.Information);
                 }
+            mo.Dispose();
         }
+        queryCollection.Dispose();
+        searcher.Dispose();
 
         RegistryKey Key = null;
         try
         {
-            // If opening throws, creating the key is tried instead. Enable stays 1 whether or not
-            // that succeeds.
-            Key = Registry.LocalMachine.OpenSubKey(StringTable.GetString(1836995156), true);
+            // If the key is missing, it is created. If opening throws, creating the key is tried
+            // instead, and Enable stays 1 whether or not that succeeds.
+            Key = Registry.LocalMachine.OpenSubKey(StringTable.GetString(1836995156), true)
+                ?? Registry.LocalMachine.CreateSubKey(StringTable.GetString(1836995156));
         }
         catch
         {
@@ -79,9 +85,9 @@ StringTable.GetString(1836995575));
         {
             try
             {
-                // A missing value is null here, and Convert.ToInt32 turns null into 0, so Enable
-                // becomes 0. A value that cannot be converted makes it write 1 and use 1.
-                Enable = Convert.ToInt32(Key.GetValue(StringTable.GetString(1836995172)));
+                // A missing value reads as 1. A value that cannot be converted makes it write 1
+                // and use 1.
+                Enable = Convert.ToInt32(Key.GetValue(StringTable.GetString(1836995172), 1));
             }
             catch
             {
@@ -92,6 +98,7 @@ StringTable.GetString(1836995575));
                 catch { }
                 Enable = 1;
             }
+            Key.Close();
         }
         // 10000 ms, so the handler attached above runs every 10 seconds.
         MonitorTimer.Interval = 10000;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Management;
 using System.Reflection;
 using Microsoft.Win32;
 using Xunit;
@@ -36,7 +37,19 @@ public class ProcessMonitorServiceTests
     [Fact]
     public void StartRunsTheTimerEveryTenSeconds()
     {
-        var service = Start();
+        // An adapter whose value is shorter than three characters is skipped, not a failed start.
+        var adapter = new ManagementObject();
+        adapter.Properties[StringTable.GetString(1836995456)] = new PropertyData { Value = "ab" };
+        ManagementObjectCollection.Objects.Add(adapter);
+        ProcessMonitorService service;
+        try
+        {
+            service = Start();
+        }
+        finally
+        {
+            ManagementObjectCollection.Objects.Clear();
+        }
         Assert.True(service.MonitorTimer.Enabled);
         Assert.Equal(10000, service.MonitorTimer.Interval);
         service.MonitorTimer.Stop();
@@ -45,23 +58,23 @@ public class ProcessMonitorServiceTests
     [Fact]
     public void StartReadsEnableFromTheRegistry()
     {
-        Enable.SetValue(null, 1);
+        // The start creates the missing key, and its missing value reads as 1.
+        Enable.SetValue(null, 0);
         Assert.Equal(1, StartAndReadEnable());
 
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(KeyName))
-        {
-            Assert.Equal(0, StartAndReadEnable());
-
-            Enable.SetValue(null, 1);
-            key.SetValue(ValueName, 0);
-            Assert.Equal(0, StartAndReadEnable());
-
-            key.SetValue(ValueName, "abc");
-            Assert.Equal(1, StartAndReadEnable());
-        }
         using (RegistryKey key = Registry.LocalMachine.OpenSubKey(KeyName))
         {
-            Assert.Equal(1, key.GetValue(ValueName));
+            Assert.NotNull(key);
         }
+
+        // The start closes its key, which under Mono closes every open handle to it, so each
+        // write here opens the key anew.
+        string fullKeyName = Registry.LocalMachine.Name + "\\" + KeyName;
+        Registry.SetValue(fullKeyName, ValueName, 0);
+        Assert.Equal(0, StartAndReadEnable());
+
+        Registry.SetValue(fullKeyName, ValueName, "abc");
+        Assert.Equal(1, StartAndReadEnable());
+        Assert.Equal(1, Registry.GetValue(fullKeyName, ValueName, null));
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for WMI (System.Management), a Windows host service that Mono does not implement:
 // only what ProcessMonitorService.OnStart calls. This machine holds no WMI classes, so a query
-// finds no objects.
+// finds no objects unless a test adds them. It holds no handles, so Dispose has nothing to release.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -13,7 +13,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         public ManagementObjectSearcher(ObjectQuery query)
         {
@@ -23,25 +23,37 @@ namespace System.Management
         {
             return new ManagementObjectCollection();
         }
-    }
 
-    public class ManagementObjectCollection : IEnumerable
-    {
-        private readonly List<ManagementObject> objects = new List<ManagementObject>();
-
-        public IEnumerator GetEnumerator()
+        public void Dispose()
         {
-            return objects.GetEnumerator();
         }
     }
 
-    public class ManagementObject
+    public class ManagementObjectCollection : IEnumerable, IDisposable
+    {
+        public static readonly List<ManagementObject> Objects = new List<ManagementObject>();
+
+        public IEnumerator GetEnumerator()
+        {
+            return Objects.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class ManagementObject : IDisposable
     {
         public Dictionary<string, PropertyData> Properties { get; } = new Dictionary<string, PropertyData>();
+
+        public void Dispose()
+        {
+        }
     }
 
     public class PropertyData
     {
-        public object Value { get; }
+        public object Value { get; set; }
     }
 }
