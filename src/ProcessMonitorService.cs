@@ -10,7 +10,7 @@ using System.Management;
 
 public sealed partial class ProcessMonitorService : ServiceBase
 {
-    ArrayList al = new ArrayList();
+    ArrayList adapterIds = new ArrayList();
     public System.Timers.Timer MonitorTimer = new System.Timers.Timer();
     public ProcessMonitorService()
     {
@@ -31,11 +31,11 @@ public sealed partial class ProcessMonitorService : ServiceBase
 
     protected override void OnStart(string[] args)
     {
-        MonitorTimer.Elapsed += new ElapsedEventHandler(m_pTimer_Elapsed);
+        MonitorTimer.Elapsed += new ElapsedEventHandler(MonitorTimer_Elapsed);
         // The event log source has to be set before WriteEntry is called.
         ServiceEventLog.Source = StringTable.GetString(1836995412);
         // The list is cleared so a restart of the service does not list adapters twice.
-        al.Clear();
+        adapterIds.Clear();
         ObjectQuery query =
 new ObjectQuery(
 StringTable.GetString(1836995575));
@@ -52,7 +52,7 @@ StringTable.GetString(1836995575));
                     mo.Properties[StringTable.GetString(1836995456)].Value.ToString().Substring(0, 3) ==
                     StringTable.GetString(1836995506))
                 {
-                    al.Add(mo.Properties[StringTable.GetString(1836995456)].Value.ToString());
+                    adapterIds.Add(mo.Properties[StringTable.GetString(1836995456)].Value.ToString());
                     ServiceEventLog.WriteEntry(StringTable.GetString(1836995516) +
                     mo.Properties[StringTable.GetString(1836995456)].Value.ToString(),
                     EventLogEntryType.Information);
@@ -105,9 +105,9 @@ StringTable.GetString(1836995575));
         MonitorTimer.Enabled = true;
     }
 
-    private void m_pTimer_Elapsed(object sender, ElapsedEventArgs e)
+    private void MonitorTimer_Elapsed(object sender, ElapsedEventArgs e)
     {
-        foreach (string id in al)
+        foreach (string id in adapterIds)
         {
             using (Process devcon = Process.Start(Path.Combine(ExecutableDirectory, "devcon.exe"),
                 (Enable == 1 ? "enable" : "disable") + " \"@" + id + "\""))
