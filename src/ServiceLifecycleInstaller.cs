@@ -1,4 +1,3 @@
-using System.Configuration.Install;
 using System.ServiceProcess;
 using System.Collections;
 
