@@ -90,7 +90,6 @@ internal static partial class StringTable
         CalledFromCctor = 16
     }
 
-    [System.Reflection.DefaultMember("Item")]
     internal sealed class IntStringMap
     {
         private MapEntry[] buckets;
@@ -99,7 +98,7 @@ internal static partial class StringTable
 
         public IntStringMap()
         {
-            this.buckets = new StringTable.IntStringMap.MapEntry[16];
+            this.buckets = new MapEntry[16];
         }
 
         /// <summary>
@@ -108,19 +107,19 @@ internal static partial class StringTable
         /// </summary>
         public IntStringMap(int capacity)
         {
-            int num = 16;
+            int size = 16;
             capacity <<= 1;
-            while (num < capacity && num > 0)
+            while (size < capacity && size > 0)
             {
-                num = num << 1;
+                size = size << 1;
             }
             // If shifting overflows into the sign bit the loop stops on a negative count, so it
             // falls back to 16.
-            if (num < 0)
+            if (size < 0)
             {
-                num = 16;
+                size = 16;
             }
-            this.buckets = new StringTable.IntStringMap.MapEntry[num];
+            this.buckets = new MapEntry[size];
         }
 
         public int GetCount()
@@ -135,14 +134,14 @@ internal static partial class StringTable
         {
             MapEntry[] entryArray = this.buckets;
             int length = entryArray.Length;
-            int num2 = length * 2;
+            int newLength = length * 2;
             // If doubling overflows, the table keeps its current size.
-            if (num2 <= 0)
+            if (newLength <= 0)
             {
                 return;
             }
-            MapEntry[] entryArray2 = new StringTable.IntStringMap.MapEntry[num2];
-            int num3 = 0;
+            MapEntry[] entryArray2 = new MapEntry[newLength];
+            int newCount = 0;
             int index = 0;
             while (index < length)
             {
@@ -150,27 +149,27 @@ internal static partial class StringTable
                 if (resolved != null)
                 {
                     int hashCode = entryArray[index].Key;
-                    int num6 = hashCode & (num2 - 1);
+                    int slot = hashCode & (newLength - 1);
                     while (true)
                     {
-                        if (entryArray2[num6].Value == null)
+                        if (entryArray2[slot].Value == null)
                         {
-                            entryArray2[num6].Value = resolved;
-                            entryArray2[num6].Key = hashCode;
-                            num3++;
+                            entryArray2[slot].Value = resolved;
+                            entryArray2[slot].Key = hashCode;
+                            newCount++;
                             break;
                         }
-                        num6++;
-                        if (num6 >= num2)
+                        slot++;
+                        if (slot >= newLength)
                         {
-                            num6 = 0;
+                            slot = 0;
                         }
                     }
                 }
                 index++;
             }
             this.buckets = entryArray2;
-            this.count = num3;
+            this.count = newCount;
         }
 
         /// <summary>
@@ -212,30 +211,29 @@ internal static partial class StringTable
         {
             MapEntry[] entryArray = this.buckets;
             int length = entryArray.Length;
-            int num2 = length >> 1;
-            int num3 = hashCode & (length - 1);
+            int maxCount = length >> 1;
+            int index = hashCode & (length - 1);
             while (true)
             {
-                int num4 = entryArray[num3].Key;
-                bool flag = entryArray[num3].Value == null;
-                if ((num4 == hashCode) || flag)
+                bool isEmpty = entryArray[index].Value == null;
+                if ((entryArray[index].Key == hashCode) || isEmpty)
                 {
-                    entryArray[num3].Value = value;
-                    if (flag)
+                    entryArray[index].Value = value;
+                    if (isEmpty)
                     {
-                        entryArray[num3].Key = hashCode;
+                        entryArray[index].Key = hashCode;
                         this.count++;
-                        if (this.count > num2)
+                        if (this.count > maxCount)
                         {
                             this.Resize();
                         }
                     }
                     return;
                 }
-                num3++;
-                if (num3 >= length)
+                index++;
+                if (index >= length)
                 {
-                    num3 = 0;
+                    index = 0;
                 }
             }
         }
